@@ -51,7 +51,7 @@ public class Restart : MonoBehaviour{
 				}
 				Debug.Log("EQUAL");
 				long sumAsLong = System.Convert.ToInt64(sumScore);
-				GPGSUnityPlugin.SubmitScoreImmediate("LEADERBOARD_ID_PLACEHOLDER", sumAsLong);
+				GPGSUnityPlugin.SubmitScoreImmediate("YOUR_LEADERBOARD_ID", sumAsLong);
 				// monsterSum / 5 is the score earned from monsters, so 50 means one monster event.
 				if ((monsterSum / 5) >= 50) {
 					GPGSUnityPlugin.UnlockAchievementImmediate("ACHIEVEMENT_ID_PLACEHOLDER_MONSTERS");
