@@ -4,14 +4,14 @@ using UnityEngine;
 // "a" presses A for a frame, "a N" holds it N frames, "esc" presses Escape, "touch X Y" taps that
 // screen point, and a number N runs N frames with no input.
 public static class Program {
-	static string scene, shown = "";
+	static string shown = "";
 
 	public static void Main() {
 		Scenes.Register();
 		Screen.width = 1280;
 		Screen.height = 720;
 		Application.platform = RuntimePlatform.LinuxPlayer;
-		Engine.Load("Start");
+		Application.LoadLevel("Start");
 		Step("1");
 		string line;
 		while (!Engine.quit && (line = System.Console.ReadLine()) != null) {
@@ -45,12 +45,12 @@ public static class Program {
 	// One frame, then the scene's name when one has loaded and the labels when they have changed. A
 	// new scene gets one more frame with no input, so that its labels show.
 	static void Frame() {
+		string scene = Application.loadedLevelName;
 		Engine.Frame();
 		Input.down.Clear();
 		Input.touches.Clear();
 		if (scene != Application.loadedLevelName) {
-			scene = Application.loadedLevelName;
-			System.Console.WriteLine("[" + scene + "]");
+			System.Console.WriteLine("[" + Application.loadedLevelName + "]");
 			Input.held.Clear();
 			Engine.Frame();
 		}
