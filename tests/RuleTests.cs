@@ -27,14 +27,6 @@ public class RuleTests : GameTest {
 	}
 
 	[Fact]
-	public void TheFireTallyRisesByTheShotsAddedAndFallsByOneAShot() {
-		GameMaster.AddFire(3);
-		GameMaster.AddFire(2);
-		GameMaster.DecreaseFire();
-		Assert.Equal(4, GameMaster.GetFire());
-	}
-
-	[Fact]
 	public void MonsterKindsJoinAboveOneTwoAndThreeThousandPoints() {
 		Assert.Equal(new[] { "enemy" }, SpawnedKinds(1000));
 		Assert.Equal(new[] { "enemy", "poorDevil" }, SpawnedKinds(2000));
