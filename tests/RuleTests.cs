@@ -52,6 +52,25 @@ public class RuleTests : GameTest {
 	}
 
 	[Fact]
+	public void MonstersHopAtTheEdgeOfAHoleButNotOnceStomped() {
+		SpawnMonster spawner = LoadCalmRun();
+		Step("1");
+		Spawn(Find<SpawnGround>().tile_left, 0, -3.8f).AddComponent<BoxCollider2D>().size = new Vector2(1.6f, 1.6f);
+		Assert.Equal(new Vector2(-400, 400), Hop(spawner.monsterDevil, false));
+		Assert.Equal(new Vector2(), Hop(spawner.monsterDevil, true));
+		Assert.Equal(new Vector2(0, 500), Hop(spawner.poorMonsterDevil, false));
+		GameMaster.speed = 13;
+		Assert.Equal(new Vector2(-300, 300), Hop(spawner.flameGuy, false));
+	}
+
+	static Vector2 Hop(GameObject prefab, bool stomped) {
+		GameObject monster = Spawn(prefab, 0, -2.2f);
+		monster.GetComponent<Animator>().SetBool("Die", stomped);
+		Step("1");
+		return monster.rigidbody2D.addedForce;
+	}
+
+	[Fact]
 	public void ADyingMonsterNeitherDiesAgainNorKillsButADuckKills() {
 		Engine.Load("Level1");
 		Step("1");
@@ -67,24 +86,27 @@ public class RuleTests : GameTest {
 	}
 
 	[Fact]
-	public void SunglassesKillOnContactAndAreUsedUpOnlyWhenThePlayerIsNotBig() {
+	public void TheSunGivesSunglassesThatKillOnContactAndAreUsedUpOnlyWhenThePlayerIsNotBig() {
+		UnityEngine.Random.seed = 2;
 		SpawnMonster spawner = LoadCalmRun();
 		Step("1");
-		GameMaster.SunGlasses = true;
+		Place(Find<SunCollider>(), -6.6f, -2);
+		Step("1");
+		Assert.True(GameMaster.SunGlasses);
 		Spawn(spawner.monsterDevil, -4.9f, -2);
 		Step("1");
-		Assert.Equal(50, GameMaster.currentScore);
+		Assert.Equal(150, GameMaster.currentScore);
 		Assert.False(GameMaster.SunGlasses);
 		GameMaster.SunGlasses = true;
 		Spawn(spawner.duck, -4.9f, -2);
 		Step("1");
-		Assert.Equal(200, GameMaster.currentScore);
+		Assert.Equal(300, GameMaster.currentScore);
 		Assert.False(GameMaster.SunGlasses);
 		ControlMaxl.canKill = true;
 		GameMaster.SunGlasses = true;
 		Spawn(spawner.poorMonsterDevil, -4.9f, -2);
 		Step("1");
-		Assert.Equal(280, GameMaster.currentScore);
+		Assert.Equal(380, GameMaster.currentScore);
 		Assert.True(GameMaster.SunGlasses);
 		Assert.False(Dying(Find<ControlMaxl>()));
 	}

@@ -31,6 +31,18 @@ public class StartTests : GameTest {
 	}
 
 	[Fact]
+	public void SoundSwitchedOffSilencesTheRunAndTheGameOverScreen() {
+		PlayerPrefs.SetInt("sound", 1);
+		LoadCalmRun();
+		Step("1");
+		Assert.False(Find<GameMaster>().audio.isPlaying);
+		Assert.Equal(0, Find<ControlMaxl>().audio.volume);
+		Engine.Load("GameOver");
+		Step("1");
+		Assert.False(Find<GameOverMusic>().audio.isPlaying);
+	}
+
+	[Fact]
 	public void TheLeaderboardButtonSignsInAndShowsTheLeaderboard() {
 		Engine.Load("Start");
 		GPGSUnityPlugin.leaderboards["YOUR_LEADERBOARD_ID"] = 40;
