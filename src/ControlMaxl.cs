@@ -173,7 +173,7 @@ public class ControlMaxl : MonoBehaviour {
 			// Sunglasses are used up by a kill only when he is not big.
 			if(canKill || GameMaster.SunGlasses){
 				if(!canKill){GameMaster.SunGlasses = false;}
-				int score = gameObject.tag.Equals("enemy") ? 100 : 150;
+				int score = gameObject.tag.Equals("duck") ? 100 : 150;
 				killEnemys(gameObject, score);
 				return;
 			}

@@ -34,7 +34,7 @@ public class KillingBall : MonoBehaviour {
     {
         GameObject gameObject = collision.gameObject;
 		if (gameObject.tag.Equals("duck") || gameObject.tag.Equals("flameguy")) {
-			int score = gameObject.tag.Equals("enemy") ? 100 : 150;
+			int score = gameObject.tag.Equals("duck") ? 100 : 150;
 			killEnemys(gameObject, score);
 		} else if (gameObject.tag.Equals("enemy") || gameObject.tag.Equals("poorDevil")) {
 			int score = gameObject.tag.Equals("enemy") ? 50 : 80;

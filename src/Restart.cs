@@ -25,6 +25,8 @@ public class Restart : MonoBehaviour{
 	}
 	
 	public void OnGUI() {
+		string text = "Final Score: " + score;
+		GUI.Label (new Rect( CameraInit.currentX+150, CameraInit.currentY+20, 200, 200),  text, (Application.platform == RuntimePlatform.Android) ? scoreAndroidStyle : scorePCStyle );
 		
 		// done makes saving and submission run once, on the first GUI pass, not every frame.
 		if (!done)
@@ -71,8 +73,6 @@ public class Restart : MonoBehaviour{
 			}
 			done = true;
 		}
-		string text = "Final Score: " + score;
-		GUI.Label (new Rect( CameraInit.currentX+150, CameraInit.currentY+20, 200, 200),  text, (Application.platform == RuntimePlatform.Android) ? scoreAndroidStyle : scorePCStyle );
 		
 		
 		

@@ -43,6 +43,7 @@ public class GameOverTests : GameTest {
 		Engine.Load("GameOver");
 		Step("2");
 		Assert.Empty(GPGSUnityPlugin.leaderboards);
+		Assert.Equal("Final Score: 15", Label());
 	}
 
 	[Fact]

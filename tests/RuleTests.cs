@@ -100,13 +100,13 @@ public class RuleTests : GameTest {
 		GameMaster.SunGlasses = true;
 		Spawn(spawner.duck, -4.9f, -2);
 		Step("1");
-		Assert.Equal(300, GameMaster.currentScore);
+		Assert.Equal(250, GameMaster.currentScore);
 		Assert.False(GameMaster.SunGlasses);
 		ControlMaxl.canKill = true;
 		GameMaster.SunGlasses = true;
 		Spawn(spawner.poorMonsterDevil, -4.9f, -2);
 		Step("1");
-		Assert.Equal(380, GameMaster.currentScore);
+		Assert.Equal(330, GameMaster.currentScore);
 		Assert.True(GameMaster.SunGlasses);
 		Assert.False(Dying(Find<ControlMaxl>()));
 	}

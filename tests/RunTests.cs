@@ -95,6 +95,10 @@ public class RunTests : GameTest {
 		Step("1");
 		Assert.Equal(50, GameMaster.currentScore);
 		Assert.True(devil.GetComponent<BoxCollider2D>().isTrigger);
+		Spawn(Find<SpawnMonster>().duck, 3, 0);
+		Place(Find<KillingBall>(), 3, 0);
+		Step("1");
+		Assert.Equal(150, GameMaster.currentScore);
 	}
 
 	[Fact]
