@@ -61,7 +61,7 @@ public class CoinScript : MonoBehaviour {
 	GameObject InstantiateAndCollide(GameObject toClone, Vector3 position)
 	{
 		GameObject spawnedTile = (GameObject)Instantiate(toClone, position, node.rotation);
-		CircleCollider2D collider = spawnedTile.AddComponent<CircleCollider2D>() as CircleCollider2D;
+		CircleCollider2D collider = spawnedTile.AddComponent<CircleCollider2D>();
 		collider.radius = 0.5f;
 		// The pickup scripts react through OnTriggerEnter2D, which needs a trigger collider.
 		collider.isTrigger = true;

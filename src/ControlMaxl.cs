@@ -113,7 +113,7 @@ public class ControlMaxl : MonoBehaviour {
 		animator.SetBool ("Grounded", grounded);
 		// Horizontal position is pinned at -6.6. Only enemies, coins and ground move.
 		if(rigidbody2D.transform.position.x != -6.6f){
-			Vector2 position = (Vector2)rigidbody2D.transform.position;
+			Vector2 position = rigidbody2D.transform.position;
 			position.x = -6.6f;
 			rigidbody2D.transform.position = position;
 		}

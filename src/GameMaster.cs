@@ -151,7 +151,7 @@ public class GameMaster : MonoBehaviour {
 	
 	public static bool GetSoundOn() {
 		// A missing "sound" key reads as 0, so sound defaults to on.
-		return (PlayerPrefs.GetInt("sound") == 0) ? true : false;
+		return PlayerPrefs.GetInt("sound") == 0;
 	}
 	
 	/// <summary>

@@ -9,7 +9,7 @@ public class IntroPlayer : MonoBehaviour {
 		// Past x 13 it wraps back to -10 and signals IntroBlue to wrap as well.
 		if(transform.position.x > 13f){
 			IntroBlue.position = true;
-			Vector2 position = (Vector2)transform.position;
+			Vector2 position = transform.position;
 			position.x = -10f;
 			transform.position = position;
 

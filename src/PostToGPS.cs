@@ -23,8 +23,7 @@ public class PostToGPS : MonoBehaviour {
 					// Each term uses integer division. For example, sums of 10, 12 and 20 give 3 +
 					// 2 + 2 = 7.
 					int tScore = (c / 3) + (m / 5) + (ml / 7);
-					long lScore = System.Convert.ToInt64(tScore);
-					GPGSUnityPlugin.SubmitScoreImmediate( "YOUR_LEADERBOARD_ID", lScore);
+					GPGSUnityPlugin.SubmitScoreImmediate( "YOUR_LEADERBOARD_ID", tScore);
 					
 					// A successful sign-in is remembered in PlayerPrefs as "google" = 1.
 					if(GPGSUnityPlugin.IsSignedIn()){

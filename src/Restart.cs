@@ -52,22 +52,21 @@ public class Restart : MonoBehaviour{
 					return;
 				}
 				Debug.Log("EQUAL");
-				long sumAsLong = System.Convert.ToInt64(sumScore);
-				GPGSUnityPlugin.SubmitScoreImmediate("YOUR_LEADERBOARD_ID", sumAsLong);
+				GPGSUnityPlugin.SubmitScoreImmediate("YOUR_LEADERBOARD_ID", sumScore);
 				// monsterSum / 5 is the score earned from monsters, so 50 means one monster event.
 				if ((monsterSum / 5) >= 50) {
 					GPGSUnityPlugin.UnlockAchievementImmediate("ACHIEVEMENT_ID_PLACEHOLDER_MONSTERS");
 				} 
-				if (sumAsLong >= 1000) {
+				if (sumScore >= 1000) {
 					GPGSUnityPlugin.UnlockAchievementImmediate("ACHIEVEMENT_ID_PLACEHOLDER_1000");
 				} 
-				if (sumAsLong >= 2000) {
+				if (sumScore >= 2000) {
 					GPGSUnityPlugin.UnlockAchievementImmediate("ACHIEVEMENT_ID_PLACEHOLDER_2000");
 				} 
-				if (sumAsLong >= 3000) {
+				if (sumScore >= 3000) {
 					GPGSUnityPlugin.UnlockAchievementImmediate("ACHIEVEMENT_ID_PLACEHOLDER_3000");
 				} 
-				if (sumAsLong >= 5000) {
+				if (sumScore >= 5000) {
 					GPGSUnityPlugin.UnlockAchievementImmediate("ACHIEVEMENT_ID_PLACEHOLDER_5000");
 				} 
 			}

@@ -13,7 +13,7 @@ public class SpawnStart : MonoBehaviour {
 	GameObject InstantiateAndCollide(GameObject tile, Vector3 position)
 	{
 		GameObject spawnedTile = (GameObject)Instantiate(tile, position, node.rotation);
-		BoxCollider2D collider = spawnedTile.AddComponent<BoxCollider2D>() as BoxCollider2D;
+		BoxCollider2D collider = spawnedTile.AddComponent<BoxCollider2D>();
 		// Every tile gets a 1.6 by 1.6 box collider.
 		collider.size = new Vector2 (1.6f, 1.6f);
 		return spawnedTile;
