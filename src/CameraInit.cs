@@ -31,11 +31,11 @@ public class CameraInit : MonoBehaviour
 		// has started.
 		cameraT = camera;
 		
-		float scaleWidth = this.aspectX / this.aspectY;
-		float scaleHeight = (float)Screen.width / (float)Screen.height;
+		float targetAspect = this.aspectX / this.aspectY;
+		float screenAspect = (float)Screen.width / (float)Screen.height;
 		// Screen aspect over target aspect; 4:3 against 16:9 gives 0.75, so bars go top and bottom
 		// with rect.y 0.125.
-		scaleheight = scaleHeight / scaleWidth;
+		scaleheight = screenAspect / targetAspect;
 		
 		normal = camera.orthographicSize;
 		zoom = normal * zoomfactor;

@@ -166,42 +166,42 @@ public class ControlMaxl : MonoBehaviour {
     
 	void OnCollisionEnter2D(Collision2D collision)
     {
-        GameObject gameObject = collision.gameObject;
+        GameObject collObject = collision.gameObject;
 		// An enemy-layer body near the feet counts as a stomp.
 		bool hit = Physics2D.OverlapCircle(groundCheck.position, enemyRadius, whatIsEnemy);
-		if (gameObject.tag.Equals("duck") || gameObject.tag.Equals("flameguy")) {
+		if (collObject.tag.Equals("duck") || collObject.tag.Equals("flameguy")) {
 			// Sunglasses are used up by a kill only when he is not big.
 			if(canKill || GameMaster.SunGlasses){
 				if(!canKill){GameMaster.SunGlasses = false;}
-				int score = gameObject.tag.Equals("duck") ? 100 : 150;
-				killEnemys(gameObject, score);
+				int score = collObject.tag.Equals("duck") ? 100 : 150;
+				killEnemys(collObject, score);
 				return;
 			}
 			killMaxl ();
-		} else if (gameObject.tag.Equals("enemy") || gameObject.tag.Equals("poorDevil")) {
+		} else if (collObject.tag.Equals("enemy") || collObject.tag.Equals("poorDevil")) {
 			// For stompable enemies, sunglasses act only on a side hit. A stomp takes the normal
 			// path below.
 			if(canKill  || (GameMaster.SunGlasses && !hit)){
 				if(!canKill){GameMaster.SunGlasses = false;}
-				int score = gameObject.tag.Equals("enemy") ? 50 : 80;
-				killEnemys(gameObject, score);
+				int score = collObject.tag.Equals("enemy") ? 50 : 80;
+				killEnemys(collObject, score);
 				return;
 			}
-			Animator enemyAnimator = gameObject.GetComponent<Animator>();
+			Animator enemyAnimator = collObject.GetComponent<Animator>();
 			bool dyingBool = enemyAnimator.GetBool("Die");
 			// An already dying enemy can neither be stomped again nor kill him.
 			if(dyingBool){return;}
 			if(hit){ // Hit the top of the enemy
 				audio.PlayOneShot (enemyDiesSound);
 				enemyAnimator.SetBool("Die", true);
-				if(gameObject.tag.Equals("enemy")){
+				if(collObject.tag.Equals("enemy")){
 					// The collider is flattened to fit the squashed body.
-					BoxCollider2D collider = gameObject.GetComponent<BoxCollider2D>();
+					BoxCollider2D collider = collObject.GetComponent<BoxCollider2D>();
 					collider.size = new Vector2(collider.size.x, .5f);
 					collider.center = new Vector2(collider.center.x, -1.3f);
 					GameMaster.DoTheLoop(50);
-				}else if(gameObject.tag.Equals("poorDevil")){
-					BoxCollider2D collider = gameObject.GetComponent<BoxCollider2D>();
+				}else if(collObject.tag.Equals("poorDevil")){
+					BoxCollider2D collider = collObject.GetComponent<BoxCollider2D>();
 					collider.size = new Vector2(collider.size.x, .4f);
 					collider.center = new Vector2(collider.center.x, -.6f);
 					GameMaster.DoTheLoop(80);
@@ -222,12 +222,12 @@ public class ControlMaxl : MonoBehaviour {
 		Destroy(transform.gameObject, 3f);
 	}
 	
-	void killEnemys(GameObject gameObject, int score){
+	void killEnemys(GameObject collObject, int score){
 		audio.PlayOneShot (dieSound);
 		GameMaster.DoTheLoop(score);
-		gameObject.SendMessage ("dying");		
-		gameObject.rigidbody2D.AddForce (new Vector2 (300f, 600f));
-		gameObject.transform.GetComponent<BoxCollider2D> ().isTrigger = true;
-		Destroy (gameObject, 3f);
+		collObject.SendMessage ("dying");		
+		collObject.rigidbody2D.AddForce (new Vector2 (300f, 600f));
+		collObject.transform.GetComponent<BoxCollider2D> ().isTrigger = true;
+		Destroy (collObject, 3f);
 	}
 }

@@ -32,13 +32,13 @@ public class KillingBall : MonoBehaviour {
 	
 	void OnCollisionEnter2D(Collision2D collision)
     {
-        GameObject gameObject = collision.gameObject;
-		if (gameObject.tag.Equals("duck") || gameObject.tag.Equals("flameguy")) {
-			int score = gameObject.tag.Equals("duck") ? 100 : 150;
-			killEnemys(gameObject, score);
-		} else if (gameObject.tag.Equals("enemy") || gameObject.tag.Equals("poorDevil")) {
-			int score = gameObject.tag.Equals("enemy") ? 50 : 80;
-			killEnemys(gameObject, score);
+        GameObject collObject = collision.gameObject;
+		if (collObject.tag.Equals("duck") || collObject.tag.Equals("flameguy")) {
+			int score = collObject.tag.Equals("duck") ? 100 : 150;
+			killEnemys(collObject, score);
+		} else if (collObject.tag.Equals("enemy") || collObject.tag.Equals("poorDevil")) {
+			int score = collObject.tag.Equals("enemy") ? 50 : 80;
+			killEnemys(collObject, score);
 		}
     }
 	

@@ -22,19 +22,19 @@ public class SpawnMonster : MonoBehaviour {
 		if (time % hitModulo == 0 && !created) {
 			Vector3 position = 
 			new Vector3(node.position.x ,node.position.y, node.position.z);
-			int randomNum = 1;
+			int monsterKinds = 1;
 			// Range upper bound is exclusive: up to 1000 only monsterDevil, then poorMonsterDevil,
 			// duck and above 3000 flameGuy join in.
 			if (GameMaster.currentScore > 1000) {
-				randomNum = 2;
+				monsterKinds = 2;
 			}
 			if (GameMaster.currentScore > 2000) {
-				randomNum = 3;
+				monsterKinds = 3;
 			}
 			if (GameMaster.currentScore > 3000) {
-				randomNum = 4;
+				monsterKinds = 4;
 			}
-			trigger = Random.Range(0, randomNum);
+			trigger = Random.Range(0, monsterKinds);
 			if(trigger == 0)
 				Instantiate(monsterDevil, position, node.rotation);
 			else if(trigger == 1)

@@ -12,14 +12,14 @@ public class SpeakerScript : MonoBehaviour {
 			off = off == 0 ? 1 : 0;
 			animator.SetInteger("soundOff", off);
 			PlayerPrefs.SetInt("sound", off);
-			bool soundOff = off == 0 ? true : false;
+			bool soundOn = off == 0;
 			// Each script's static flag is set here so that its per-frame CheckSound picks up the
 			// change.
-			GameMaster.soundOn = soundOff;
-			ControlMaxl.soundOn = soundOff;
-			IntroMusic.soundOn = soundOff;
-			GameOverMusic.soundOn = soundOff;
-			KillingBall.soundOn = soundOff;
+			GameMaster.soundOn = soundOn;
+			ControlMaxl.soundOn = soundOn;
+			IntroMusic.soundOn = soundOn;
+			GameOverMusic.soundOn = soundOn;
+			KillingBall.soundOn = soundOn;
 	}
 	
 	// Use this for initialization
